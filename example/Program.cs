@@ -1,0 +1,26 @@
+// Calls LabViewRunner on Add.vi, a VI of the stand-in run-time engine under stubs/.
+using System;
+using LabViewHelper;
+using NationalInstruments.LabVIEW.Interop;
+
+LVRuntime.VIs["Add.vi"] = new StandInVI
+{
+	Controls = { ["x"] = new LVVariant(0.0), ["y"] = new LVVariant(0.0) },
+	Indicators = { ["x+y"] = new LVVariant(0.0) },
+	Diagram = vi => vi.Indicators["x+y"] = new LVVariant((double)vi.Controls["x"].Value + (double)vi.Controls["y"].Value),
+};
+
+LabViewRunner.GetIO(new LVPath("Add.vi"), 0, out Cluster[] inputs, out Cluster[] outputs, out type[] inputTypes, out type[] outputTypes, out ErrorCluster error);
+for (int i = 0; i < inputs.Length; i++)
+	Console.WriteLine("input " + inputs[i].name + " (" + inputTypes[i] + ") = " + inputs[i].variant__32Data.Value);
+for (int i = 0; i < outputs.Length; i++)
+	Console.WriteLine("output " + outputs[i].name + " (" + outputTypes[i] + ") = " + outputs[i].variant__32Data.Value);
+
+try
+{
+	LabViewRunner.GetIO(new LVPath("Missing.vi"), 0, out inputs, out outputs, out inputTypes, out outputTypes, out error);
+}
+catch (VIAssemblyException exception)
+{
+	Console.WriteLine(exception.Message);
+}

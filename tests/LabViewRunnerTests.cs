@@ -1,0 +1,39 @@
+using LabViewHelper;
+using NationalInstruments.LabVIEW.Interop;
+using Xunit;
+
+namespace LabViewHelper.Tests
+{
+	// One class: the stand-in engine's VIs are shared, so these run one at a time.
+	public class LabViewRunnerTests
+	{
+		[Fact]
+		public void GetIOListsInputsAndOutputsWithTheirValuesAndTypes()
+		{
+			LVRuntime.VIs["Describe.vi"] = new StandInVI
+			{
+				Controls = { ["x"] = new LVVariant(1.5), ["label"] = new LVVariant("sum") },
+				Indicators = { ["count"] = new LVVariant(3), ["ok"] = new LVVariant(true) },
+			};
+
+			LabViewRunner.GetIO(new LVPath("Describe.vi"), 0, out Cluster[] inputs, out Cluster[] outputs, out type[] inputTypes, out type[] outputTypes, out ErrorCluster error);
+
+			Assert.Equal(new[] { "x", "label" }, new[] { inputs[0].name, inputs[1].name });
+			Assert.Equal(new object[] { 1.5, "sum" }, new[] { inputs[0].variant__32Data.Value, inputs[1].variant__32Data.Value });
+			Assert.Equal(new[] { type.Double__32Float, type.String }, inputTypes);
+			Assert.Equal(new[] { "count", "ok" }, new[] { outputs[0].name, outputs[1].name });
+			Assert.Equal(new object[] { 3, true }, new[] { outputs[0].variant__32Data.Value, outputs[1].variant__32Data.Value });
+			Assert.Equal(new[] { type.I32, type.Boolean }, outputTypes);
+			Assert.False(error.Status);
+		}
+
+		[Fact]
+		public void GetIOOnAMissingPathThrowsFileNotFound()
+		{
+			VIAssemblyException exception = Assert.Throws<VIAssemblyException>(() => LabViewRunner.GetIO(new LVPath("Missing.vi"), 0, out _, out _, out _, out _, out _));
+
+			Assert.Equal(7, exception.Code);
+			Assert.Contains("Missing.vi", exception.Message);
+		}
+	}
+}
