@@ -1,8 +1,11 @@
-// Calls LabViewRunner on Add.vi, a VI of the stand-in run-time engine under stubs/.
+// Calls LabViewRunner on Add.vi, a VI of the stand-in run-time engine under stubs/: x and y come from the command line.
 using System;
+using System.Globalization;
 using LabViewHelper;
 using NationalInstruments.LabVIEW.Interop;
 
+double x = args.Length > 0 ? double.Parse(args[0], CultureInfo.InvariantCulture) : 1;
+double y = args.Length > 1 ? double.Parse(args[1], CultureInfo.InvariantCulture) : 2;
 LVRuntime.VIs["Add.vi"] = new StandInVI
 {
 	Controls = { ["x"] = new LVVariant(0.0), ["y"] = new LVVariant(0.0) },
@@ -15,6 +18,11 @@ for (int i = 0; i < inputs.Length; i++)
 	Console.WriteLine("input " + inputs[i].name + " (" + inputTypes[i] + ") = " + inputs[i].variant__32Data.Value);
 for (int i = 0; i < outputs.Length; i++)
 	Console.WriteLine("output " + outputs[i].name + " (" + outputTypes[i] + ") = " + outputs[i].variant__32Data.Value);
+
+Cluster[] values = { new Cluster { name = "x", variant__32Data = new LVVariant(x) }, new Cluster { name = "y", variant__32Data = new LVVariant(y) } };
+LabViewRunner.ViRunner(new LVPath("Add.vi"), 0, values, out outputs);
+foreach (Cluster output in outputs)
+	Console.WriteLine("ran Add.vi: " + output.name + " = " + Convert.ToString(output.variant__32Data.Value, CultureInfo.InvariantCulture));
 
 try
 {

@@ -28,6 +28,23 @@ namespace LabViewHelper.Tests
 		}
 
 		[Fact]
+		public void ViRunnerSetsTheNamedInputsAndHandsBackWhatTheDiagramComputed()
+		{
+			LVRuntime.VIs["Multiply.vi"] = new StandInVI
+			{
+				Controls = { ["a"] = new LVVariant(0.0), ["b"] = new LVVariant(0.0) },
+				Indicators = { ["a*b"] = new LVVariant(0.0) },
+				Diagram = vi => vi.Indicators["a*b"] = new LVVariant((double)vi.Controls["a"].Value * (double)vi.Controls["b"].Value),
+			};
+			Cluster[] inputs = { new Cluster { name = "a", variant__32Data = new LVVariant(4.0) }, new Cluster { name = "b", variant__32Data = new LVVariant(2.5) } };
+
+			LabViewRunner.ViRunner(new LVPath("Multiply.vi"), 0, inputs, out Cluster[] outputs);
+
+			Assert.Equal("a*b", Assert.Single(outputs).name);
+			Assert.Equal(10.0, outputs[0].variant__32Data.Value);
+		}
+
+		[Fact]
 		public void GetIOOnAMissingPathThrowsFileNotFound()
 		{
 			VIAssemblyException exception = Assert.Throws<VIAssemblyException>(() => LabViewRunner.GetIO(new LVPath("Missing.vi"), 0, out _, out _, out _, out _, out _));

@@ -16,6 +16,7 @@ namespace NationalInstruments.LabVIEW.Interop
 		// Each entry point: the types of its terminals by index (see DataMarshal.Free), and what it does.
 		private static readonly Dictionary<string, (string Terminals, Action<IntPtr> Run)> EntryPoints = new Dictionary<string, (string, Action<IntPtr>)>
 		{
+			{ "ViRunner.vi", ("...C.....CP.....", RunVI) },
 			{ "LabViewHelper.vi", ("P...C.C.T.T....E", GetIO) },
 		};
 
@@ -82,6 +83,24 @@ namespace NationalInstruments.LabVIEW.Interop
 				sbyte => 2, short => 3, int => 4, long => 5, byte => 6, ushort => 7, uint => 8, ulong => 9,
 				float => 10, double => 11, bool => 26, string => 27, _ => 0,
 			};
+		}
+
+		// ViRunner.vi: 11 VI path, 9 options, 10 input clusters; out: 3 output clusters, none for a path not in VIs.
+		// Sets each control that an input names, runs the Diagram and hands back every indicator.
+		private static void RunVI(IntPtr dataSpace)
+		{
+			if (!VIs.TryGetValue(DataMarshal.ReadPath(dataSpace, 11), out StandInVI vi))
+				return;
+			IntPtr inputs = Marshal.ReadIntPtr(dataSpace, 8 * 10);
+			IntPtr element = DataMarshal.ByteAlignment(inputs + 4, 8);
+			for (int i = 0; i < Marshal.ReadInt32(inputs); i++, element += 16)
+			{
+				string name = DataMarshal.MarshalOutputStringInStruct(element, 0);
+				if (vi.Controls.ContainsKey(name))
+					vi.Controls[name] = DataMarshal.MarshalOutputLVVariantInStruct(element, 8);
+			}
+			vi.Diagram?.Invoke(vi);
+			DataMarshal.WriteClusters(dataSpace, 3, vi.Indicators);
 		}
 
 		// LabViewHelper.vi: 0 VI path, 5 options; out: 4 controls, 6 indicators, 8 and 10 their type codes, 15 error out.
