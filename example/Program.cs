@@ -3,6 +3,7 @@ using System;
 using System.Globalization;
 using LabViewHelper;
 using NationalInstruments.LabVIEW.Interop;
+using NationalInstruments.LabVIEW.Refnums;
 
 double x = args.Length > 0 ? double.Parse(args[0], CultureInfo.InvariantCulture) : 1;
 double y = args.Length > 1 ? double.Parse(args[1], CultureInfo.InvariantCulture) : 2;
@@ -24,9 +25,22 @@ LabViewRunner.ViRunner(new LVPath("Add.vi"), 0, values, out outputs);
 foreach (Cluster output in outputs)
 	Console.WriteLine("ran Add.vi: " + output.name + " = " + Convert.ToString(output.variant__32Data.Value, CultureInfo.InvariantCulture));
 
+VI window = LabViewRunner.ViWindow(new LVPath("Add.vi"), 0, true, State.Maximized, out error);
+Console.WriteLine("window: " + (State)LVRuntime.VIs["Add.vi"].State + ", active " + LVRuntime.VIs["Add.vi"].Active);
+LabViewRunner.ViCloseWindow(window);
+Console.WriteLine("window: " + (State)LVRuntime.VIs["Add.vi"].State + ", active " + LVRuntime.VIs["Add.vi"].Active);
+
 try
 {
 	LabViewRunner.GetIO(new LVPath("Missing.vi"), 0, out inputs, out outputs, out inputTypes, out outputTypes, out error);
+}
+catch (VIAssemblyException exception)
+{
+	Console.WriteLine(exception.Message);
+}
+try
+{
+	LabViewRunner.ViWindow(new LVPath("Missing.vi"), 0, true, State.Standard, out error);
 }
 catch (VIAssemblyException exception)
 {

@@ -1,5 +1,6 @@
 using LabViewHelper;
 using NationalInstruments.LabVIEW.Interop;
+using NationalInstruments.LabVIEW.Refnums;
 using Xunit;
 
 namespace LabViewHelper.Tests
@@ -45,12 +46,33 @@ namespace LabViewHelper.Tests
 		}
 
 		[Fact]
-		public void GetIOOnAMissingPathThrowsFileNotFound()
+		public void ViWindowOpensTheWindowInItsStateAndViCloseWindowClosesItByTheRefnum()
 		{
-			VIAssemblyException exception = Assert.Throws<VIAssemblyException>(() => LabViewRunner.GetIO(new LVPath("Missing.vi"), 0, out _, out _, out _, out _, out _));
+			StandInVI panel = new StandInVI();
+			LVRuntime.VIs["Panel.vi"] = panel;
 
-			Assert.Equal(7, exception.Code);
-			Assert.Contains("Missing.vi", exception.Message);
+			VI reference = LabViewRunner.ViWindow(new LVPath("Panel.vi"), 0, true, State.Minimized, out ErrorCluster error);
+
+			Assert.Equal((uint)State.Minimized, panel.State);
+			Assert.True(panel.Active);
+			Assert.NotEqual(0u, reference.cookie);
+			Assert.False(error.Status);
+
+			LabViewRunner.ViCloseWindow(reference);
+
+			Assert.Equal((uint)State.Closed, panel.State);
+			Assert.False(panel.Active);
+		}
+
+		[Fact]
+		public void GetIOAndViWindowOnAMissingPathThrowFileNotFound()
+		{
+			VIAssemblyException getIO = Assert.Throws<VIAssemblyException>(() => LabViewRunner.GetIO(new LVPath("Missing.vi"), 0, out _, out _, out _, out _, out _));
+			VIAssemblyException window = Assert.Throws<VIAssemblyException>(() => LabViewRunner.ViWindow(new LVPath("Missing.vi"), 0, true, State.Standard, out _));
+
+			Assert.Equal(7, getIO.Code);
+			Assert.Equal(7, window.Code);
+			Assert.Contains("Missing.vi", getIO.Message);
 		}
 	}
 }

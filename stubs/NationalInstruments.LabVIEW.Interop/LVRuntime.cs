@@ -17,8 +17,13 @@ namespace NationalInstruments.LabVIEW.Interop
 		private static readonly Dictionary<string, (string Terminals, Action<IntPtr> Run)> EntryPoints = new Dictionary<string, (string, Action<IntPtr>)>
 		{
 			{ "ViRunner.vi", ("...C.....CP.....", RunVI) },
+			{ "ViWindow.vi", ("P......E........", OpenWindow) },
+			{ "ViCloseWindow.vi", ("................", CloseWindow) },
 			{ "LabViewHelper.vi", ("P...C.C.T.T....E", GetIO) },
 		};
+
+		// The VIs whose windows were opened; a VI refnum's cookie is its place here, from 1.
+		private static readonly List<StandInVI> Windows = new List<StandInVI>();
 
 		private readonly string[] entryPointNames;
 		private readonly string version;
@@ -101,6 +106,29 @@ namespace NationalInstruments.LabVIEW.Interop
 			}
 			vi.Diagram?.Invoke(vi);
 			DataMarshal.WriteClusters(dataSpace, 3, vi.Indicators);
+		}
+
+		// ViWindow.vi: 0 VI path, 1 options, 2 activate?, 3 state; out: 6 VI refnum, 7 error out.
+		private static void OpenWindow(IntPtr dataSpace)
+		{
+			StandInVI vi = Open(dataSpace, 0, 7);
+			if (vi == null)
+				return;
+			vi.Active = Marshal.ReadByte(dataSpace, 8 * 2) != 0;
+			vi.State = (uint)Marshal.ReadInt32(dataSpace, 8 * 3);
+			if (!Windows.Contains(vi))
+				Windows.Add(vi);
+			Marshal.WriteInt32(dataSpace, 8 * 6, Windows.IndexOf(vi) + 1);
+		}
+
+		// ViCloseWindow.vi: 11 VI refnum; one that names no VI changes nothing.
+		private static void CloseWindow(IntPtr dataSpace)
+		{
+			int cookie = Marshal.ReadInt32(dataSpace, 8 * 11);
+			if (cookie < 1 || cookie > Windows.Count)
+				return;
+			Windows[cookie - 1].State = 2;
+			Windows[cookie - 1].Active = false;
 		}
 
 		// LabViewHelper.vi: 0 VI path, 5 options; out: 4 controls, 6 indicators, 8 and 10 their type codes, 15 error out.

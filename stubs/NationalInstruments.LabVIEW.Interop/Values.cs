@@ -10,10 +10,7 @@ namespace NationalInstruments.LabVIEW.Interop
 	{
 		public IndexAttribute(int index)
 		{
-			Index = index;
 		}
-
-		public int Index { get; }
 	}
 
 	public sealed class LVPath
