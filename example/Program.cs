@@ -7,12 +7,13 @@ using NationalInstruments.LabVIEW.Refnums;
 
 double x = args.Length > 0 ? double.Parse(args[0], CultureInfo.InvariantCulture) : 1;
 double y = args.Length > 1 ? double.Parse(args[1], CultureInfo.InvariantCulture) : 2;
-LVRuntime.VIs["Add.vi"] = new StandInVI
+StandInVI add = new StandInVI
 {
 	Controls = { ["x"] = new LVVariant(0.0), ["y"] = new LVVariant(0.0) },
 	Indicators = { ["x+y"] = new LVVariant(0.0) },
 	Diagram = vi => vi.Indicators["x+y"] = new LVVariant((double)vi.Controls["x"].Value + (double)vi.Controls["y"].Value),
 };
+LVRuntime.VIs["Add.vi"] = add;
 
 LabViewRunner.GetIO(new LVPath("Add.vi"), 0, out Cluster[] inputs, out Cluster[] outputs, out type[] inputTypes, out type[] outputTypes, out ErrorCluster error);
 for (int i = 0; i < inputs.Length; i++)
@@ -26,9 +27,9 @@ foreach (Cluster output in outputs)
 	Console.WriteLine("ran Add.vi: " + output.name + " = " + Convert.ToString(output.variant__32Data.Value, CultureInfo.InvariantCulture));
 
 VI window = LabViewRunner.ViWindow(new LVPath("Add.vi"), 0, true, State.Maximized, out error);
-Console.WriteLine("window: " + (State)LVRuntime.VIs["Add.vi"].State + ", active " + LVRuntime.VIs["Add.vi"].Active);
+Console.WriteLine("window: " + (State)add.State + ", active " + add.Active);
 LabViewRunner.ViCloseWindow(window);
-Console.WriteLine("window: " + (State)LVRuntime.VIs["Add.vi"].State + ", active " + LVRuntime.VIs["Add.vi"].Active);
+Console.WriteLine("window: " + (State)add.State + ", active " + add.Active);
 
 try
 {

@@ -44,7 +44,7 @@ namespace NationalInstruments.LabVIEW.Interop
 
 		public static int ReserveEntryPointDataSpaceFunc(int index, IntPtr client, IntPtr dataSpace)
 		{
-			string[] names = ((LVRuntime)GCHandle.FromIntPtr(client).Target).entryPointNames;
+			string[] names = EntryPointNames(client);
 			if (index >= names.Length || !EntryPoints.ContainsKey(names[index]))
 				return 1;
 			int size = Marshal.SizeOf<EntryPointDSRec>();
@@ -66,9 +66,15 @@ namespace NationalInstruments.LabVIEW.Interop
 			return 0;
 		}
 
+		// The entry-point names of the runtime that LVClientPtr names.
+		private static string[] EntryPointNames(IntPtr client)
+		{
+			return ((LVRuntime)GCHandle.FromIntPtr(client).Target).entryPointNames;
+		}
+
 		private static (string Terminals, Action<IntPtr> Run) EntryPoint(int index, IntPtr client)
 		{
-			return EntryPoints[((LVRuntime)GCHandle.FromIntPtr(client).Target).entryPointNames[index]];
+			return EntryPoints[EntryPointNames(client)[index]];
 		}
 
 		// The VI at the path in a terminal; for a path that is not in VIs, error out is set to 7, file not found.
