@@ -91,22 +91,28 @@ namespace LabViewHelper
 			if (status != 0)
 				LvClient.LVRuntimeInst.throwMissingDependencyException();
 			System.Collections.Generic.List<int> cookies = new System.Collections.Generic.List<int>();
-			DataMarshal.MarshalInputPath(dataSpace, path, 11);
-			DataMarshal.MarshalInputInt32(dataSpace, options, 9);
-			IntPtr inputDescriptor = IntPtr.Zero;
-			IntPtr inputData = DataMarshal.InitMarshalArrayIn(DataMarshal.GetDataPointerWithTDRForArrayIn2(dataSpace, input, 10, 16, 8, ref inputDescriptor), input, 0);
-			ArrayMarshalMethods.MarshalArrayOfCluster(input, inputData, cookies, inputDescriptor, new System.Collections.Generic.List<int>());
-			status = LVRuntime.CallVIFromDllFunc(0, LvClient.LVClient, dataSpace);
-			if (status != 0)
+			try
 			{
-				VIAssemblyException exception = new VIAssemblyException(Exceptionstrings.FailedinCopyDefForLVDLL);
-				throw exception;
+				DataMarshal.MarshalInputPath(dataSpace, path, 11);
+				DataMarshal.MarshalInputInt32(dataSpace, options, 9);
+				IntPtr inputDescriptor = IntPtr.Zero;
+				IntPtr inputData = DataMarshal.InitMarshalArrayIn(DataMarshal.GetDataPointerWithTDRForArrayIn2(dataSpace, input, 10, 16, 8, ref inputDescriptor), input, 0);
+				ArrayMarshalMethods.MarshalArrayOfCluster(input, inputData, cookies, inputDescriptor, new System.Collections.Generic.List<int>());
+				status = LVRuntime.CallVIFromDllFunc(0, LvClient.LVClient, dataSpace);
+				if (status != 0)
+				{
+					VIAssemblyException exception = new VIAssemblyException(Exceptionstrings.FailedinCopyDefForLVDLL);
+					throw exception;
+				}
+				IntPtr outputData = DataMarshal.GetDataPointerForArrayOut(dataSpace, typeof(Cluster[]), 3);
+				output = (Cluster[])(object)ArrayMarshalMethods.MarshalOutArrayOfCluster(outputData, typeof(Cluster[]));
 			}
-			IntPtr outputData = DataMarshal.GetDataPointerForArrayOut(dataSpace, typeof(Cluster[]), 3);
-			output = (Cluster[])(object)ArrayMarshalMethods.MarshalOutArrayOfCluster(outputData, typeof(Cluster[]));
-			DataMarshal.ReleaseDotNetCookies(cookies);
-			status = LVRuntime.ReleaseEntryPointDataSpaceFunc(0, LvClient.LVClient, dataSpace);
-			Marshal.FreeHGlobal(dataSpace);
+			finally
+			{
+				DataMarshal.ReleaseDotNetCookies(cookies);
+				status = LVRuntime.ReleaseEntryPointDataSpaceFunc(0, LvClient.LVClient, dataSpace);
+				Marshal.FreeHGlobal(dataSpace);
+			}
 		}
 
 		[System.Security.SecuritySafeCritical()]
@@ -124,34 +130,40 @@ namespace LabViewHelper
 			if (status != 0)
 				LvClient.LVRuntimeInst.throwMissingDependencyException();
 			System.Collections.Generic.List<int> cookies = new System.Collections.Generic.List<int>();
-			DataMarshal.MarshalInputPath(dataSpace, vi__32path, 0);
-			DataMarshal.MarshalInputInt32(dataSpace, options, 1);
-			DataMarshal.MarshalInputBoolean(dataSpace, activate__63, 2);
-			DataMarshal.MarshalInputEnum32(dataSpace, state, 3);
-			status = LVRuntime.CallVIFromDllFunc(1, LvClient.LVClient, dataSpace);
-			if (status != 0)
+			try
 			{
-				VIAssemblyException callException = new VIAssemblyException(Exceptionstrings.FailedinCopyDefForLVDLL);
-				throw callException;
+				DataMarshal.MarshalInputPath(dataSpace, vi__32path, 0);
+				DataMarshal.MarshalInputInt32(dataSpace, options, 1);
+				DataMarshal.MarshalInputBoolean(dataSpace, activate__63, 2);
+				DataMarshal.MarshalInputEnum32(dataSpace, state, 3);
+				status = LVRuntime.CallVIFromDllFunc(1, LvClient.LVClient, dataSpace);
+				if (status != 0)
+				{
+					VIAssemblyException callException = new VIAssemblyException(Exceptionstrings.FailedinCopyDefForLVDLL);
+					throw callException;
+				}
+				ErrorCluster errorIn = DataMarshal.MarshalOutputErrorClusterNew(dataSpace, 7);
+				ErrorCluster mergedError = DataMarshal.MarshalOutputErrorClusterNew(dataSpace, 7);
+				VI viReference = new VI(DataMarshal.MarshalOutputSpecificReferenceNumber(dataSpace, 6).cookie);
+				error = DataMarshal.MarshalOutputErrorClusterNew(dataSpace, 7);
+				if (errorIn.Status)
+				{
+					VIAssemblyException errorInException = new VIAssemblyException(errorIn.Code, errorIn.Source, "ViWindow.vi", "ViWindow");
+					throw errorInException;
+				}
+				if (mergedError.Status)
+				{
+					VIAssemblyException mergedException = new VIAssemblyException(mergedError.Code, mergedError.Source, "ViWindow.vi", "ViWindow");
+					throw mergedException;
+				}
+				return viReference;
 			}
-			ErrorCluster errorIn = DataMarshal.MarshalOutputErrorClusterNew(dataSpace, 7);
-			ErrorCluster mergedError = DataMarshal.MarshalOutputErrorClusterNew(dataSpace, 7);
-			VI viReference = new VI(DataMarshal.MarshalOutputSpecificReferenceNumber(dataSpace, 6).cookie);
-			error = DataMarshal.MarshalOutputErrorClusterNew(dataSpace, 7);
-			DataMarshal.ReleaseDotNetCookies(cookies);
-			status = LVRuntime.ReleaseEntryPointDataSpaceFunc(1, LvClient.LVClient, dataSpace);
-			Marshal.FreeHGlobal(dataSpace);
-			if (errorIn.Status)
+			finally
 			{
-				VIAssemblyException errorInException = new VIAssemblyException(errorIn.Code, errorIn.Source, "ViWindow.vi", "ViWindow");
-				throw errorInException;
+				DataMarshal.ReleaseDotNetCookies(cookies);
+				status = LVRuntime.ReleaseEntryPointDataSpaceFunc(1, LvClient.LVClient, dataSpace);
+				Marshal.FreeHGlobal(dataSpace);
 			}
-			if (mergedError.Status)
-			{
-				VIAssemblyException mergedException = new VIAssemblyException(mergedError.Code, mergedError.Source, "ViWindow.vi", "ViWindow");
-				throw mergedException;
-			}
-			return viReference;
 		}
 
 		[System.Security.SecuritySafeCritical()]
@@ -165,16 +177,22 @@ namespace LabViewHelper
 			if (status != 0)
 				LvClient.LVRuntimeInst.throwMissingDependencyException();
 			System.Collections.Generic.List<int> cookies = new System.Collections.Generic.List<int>();
-			DataMarshal.MarshalInputSpecificReferenceNumber(dataSpace, reference, 11);
-			status = LVRuntime.CallVIFromDllFunc(2, LvClient.LVClient, dataSpace);
-			if (status != 0)
+			try
 			{
-				VIAssemblyException exception = new VIAssemblyException(Exceptionstrings.FailedinCopyDefForLVDLL);
-				throw exception;
+				DataMarshal.MarshalInputSpecificReferenceNumber(dataSpace, reference, 11);
+				status = LVRuntime.CallVIFromDllFunc(2, LvClient.LVClient, dataSpace);
+				if (status != 0)
+				{
+					VIAssemblyException exception = new VIAssemblyException(Exceptionstrings.FailedinCopyDefForLVDLL);
+					throw exception;
+				}
 			}
-			DataMarshal.ReleaseDotNetCookies(cookies);
-			status = LVRuntime.ReleaseEntryPointDataSpaceFunc(2, LvClient.LVClient, dataSpace);
-			Marshal.FreeHGlobal(dataSpace);
+			finally
+			{
+				DataMarshal.ReleaseDotNetCookies(cookies);
+				status = LVRuntime.ReleaseEntryPointDataSpaceFunc(2, LvClient.LVClient, dataSpace);
+				Marshal.FreeHGlobal(dataSpace);
+			}
 		}
 
 		[System.Security.SecuritySafeCritical()]
@@ -194,37 +212,43 @@ namespace LabViewHelper
 			if (status != 0)
 				LvClient.LVRuntimeInst.throwMissingDependencyException();
 		    System.Collections.Generic.List<int> cookies = new System.Collections.Generic.List<int>();
-			DataMarshal.MarshalInputPath(dataSpace, vi__32path, 0);
-			DataMarshal.MarshalInputInt32(dataSpace, options, 5);
-			status = LVRuntime.CallVIFromDllFunc(3, LvClient.LVClient, dataSpace);
-			if (status != 0)
+			try
 			{
-				VIAssemblyException callException = new VIAssemblyException(Exceptionstrings.FailedinCopyDefForLVDLL);
-				throw callException;
+				DataMarshal.MarshalInputPath(dataSpace, vi__32path, 0);
+				DataMarshal.MarshalInputInt32(dataSpace, options, 5);
+				status = LVRuntime.CallVIFromDllFunc(3, LvClient.LVClient, dataSpace);
+				if (status != 0)
+				{
+					VIAssemblyException callException = new VIAssemblyException(Exceptionstrings.FailedinCopyDefForLVDLL);
+					throw callException;
+				}
+				ErrorCluster errorIn = DataMarshal.MarshalOutputErrorClusterNew(dataSpace, 15);
+				ErrorCluster errorOut = DataMarshal.MarshalOutputErrorClusterNew(dataSpace, 15);
+				IntPtr inputData = DataMarshal.GetDataPointerForArrayOut(dataSpace, typeof(Cluster[]), 4);
+				input = (Cluster[])(object)ArrayMarshalMethods.MarshalOutArrayOfCluster(inputData, typeof(Cluster[]));
+				IntPtr outputData = DataMarshal.GetDataPointerForArrayOut(dataSpace, typeof(Cluster[]), 6);
+				output = (Cluster[])(object)ArrayMarshalMethods.MarshalOutArrayOfCluster(outputData, typeof(Cluster[]));
+				IntPtr inputTypeData = DataMarshal.GetDataPointerForArrayOut(dataSpace, typeof(type[]), 8);
+				input_type = (type[])(object)ArrayMarshalMethods.MarshalOutArrayOfEnumByte(inputTypeData, typeof(type[]));
+				IntPtr outputTypeData = DataMarshal.GetDataPointerForArrayOut(dataSpace, typeof(type[]), 10);
+				output_type = (type[])(object)ArrayMarshalMethods.MarshalOutArrayOfEnumByte(outputTypeData, typeof(type[]));
+				error = DataMarshal.MarshalOutputErrorClusterNew(dataSpace, 15);
+				if (errorIn.Status)
+				{
+					VIAssemblyException errorInException = new VIAssemblyException(errorIn.Code, errorIn.Source, "LabViewHelper.vi", "GetIO");
+					throw errorInException;
+				}
+				if(errorOut.Status)
+				{
+					VIAssemblyException errorOutException = new VIAssemblyException(errorOut.Code, errorOut.Source, "LabViewHelper.vi", "GetIO");
+					throw errorOutException;
+				}
 			}
-			ErrorCluster errorIn = DataMarshal.MarshalOutputErrorClusterNew(dataSpace, 15);
-			ErrorCluster errorOut = DataMarshal.MarshalOutputErrorClusterNew(dataSpace, 15);
-			IntPtr inputData = DataMarshal.GetDataPointerForArrayOut(dataSpace, typeof(Cluster[]), 4);
-			input = (Cluster[])(object)ArrayMarshalMethods.MarshalOutArrayOfCluster(inputData, typeof(Cluster[]));
-			IntPtr outputData = DataMarshal.GetDataPointerForArrayOut(dataSpace, typeof(Cluster[]), 6);
-			output = (Cluster[])(object)ArrayMarshalMethods.MarshalOutArrayOfCluster(outputData, typeof(Cluster[]));
-			IntPtr inputTypeData = DataMarshal.GetDataPointerForArrayOut(dataSpace, typeof(type[]), 8);
-			input_type = (type[])(object)ArrayMarshalMethods.MarshalOutArrayOfEnumByte(inputTypeData, typeof(type[]));
-			IntPtr outputTypeData = DataMarshal.GetDataPointerForArrayOut(dataSpace, typeof(type[]), 10);
-			output_type = (type[])(object)ArrayMarshalMethods.MarshalOutArrayOfEnumByte(outputTypeData, typeof(type[]));
-			error = DataMarshal.MarshalOutputErrorClusterNew(dataSpace, 15);
-			DataMarshal.ReleaseDotNetCookies(cookies);
-			status = LVRuntime.ReleaseEntryPointDataSpaceFunc(3, LvClient.LVClient, dataSpace);
-			Marshal.FreeHGlobal(dataSpace);
-			if (errorIn.Status)
+			finally
 			{
-				VIAssemblyException errorInException = new VIAssemblyException(errorIn.Code, errorIn.Source, "LabViewHelper.vi", "GetIO");
-				throw errorInException;
-			}
-			if(errorOut.Status)
-			{
-				VIAssemblyException errorOutException = new VIAssemblyException(errorOut.Code, errorOut.Source, "LabViewHelper.vi", "GetIO");
-				throw errorOutException;
+				DataMarshal.ReleaseDotNetCookies(cookies);
+				status = LVRuntime.ReleaseEntryPointDataSpaceFunc(3, LvClient.LVClient, dataSpace);
+				Marshal.FreeHGlobal(dataSpace);
 			}
 		}
 	}

@@ -187,14 +187,14 @@ namespace NationalInstruments.LabVIEW.Interop
 			Marshal.WriteIntPtr(dataSpace, 8 * index, error);
 		}
 
-		// Frees what a terminal holds, by its type: P a path, C an array of Cluster, T an array of type codes,
-		// E an error cluster; any other a scalar, which holds nothing.
+		// Frees what a terminal holds, by its type: P a path, C an array of Cluster (up to the first element that
+		// marshalling left unset), T an array of type codes, E an error cluster; any other a scalar, which holds nothing.
 		internal static void Free(char terminalType, IntPtr handle)
 		{
 			if (handle == IntPtr.Zero || "PCTE".IndexOf(terminalType) < 0)
 				return;
 			IntPtr element = ByteAlignment(handle + 4, 8);
-			for (int i = 0; terminalType == 'C' && i < Marshal.ReadInt32(handle); i++, element += 16)
+			for (int i = 0; terminalType == 'C' && i < Marshal.ReadInt32(handle) && Marshal.ReadIntPtr(element, 8) != IntPtr.Zero; i++, element += 16)
 			{
 				Marshal.FreeHGlobal(Marshal.ReadIntPtr(element));
 				GCHandle.FromIntPtr(Marshal.ReadIntPtr(element, 8)).Free();

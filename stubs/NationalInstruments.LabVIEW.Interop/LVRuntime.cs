@@ -16,7 +16,7 @@ namespace NationalInstruments.LabVIEW.Interop
 		// Each entry point: the types of its terminals by index (see DataMarshal.Free), and what it does.
 		private static readonly Dictionary<string, (string Terminals, Action<IntPtr> Run)> EntryPoints = new Dictionary<string, (string, Action<IntPtr>)>
 		{
-			{ "ViRunner.vi", ("...C.....CP.....", RunVI) },
+			{ "ViRunner.vi", ("...C......CP....", RunVI) },
 			{ "ViWindow.vi", ("P......E........", OpenWindow) },
 			{ "ViCloseWindow.vi", ("................", CloseWindow) },
 			{ "LabViewHelper.vi", ("P...C.C.T.T....E", GetIO) },
