@@ -105,7 +105,7 @@ namespace LabViewHelper
 					throw exception;
 				}
 				IntPtr outputData = DataMarshal.GetDataPointerForArrayOut(dataSpace, typeof(Cluster[]), 3);
-				output = (Cluster[])(object)ArrayMarshalMethods.MarshalOutArrayOfCluster(outputData, typeof(Cluster[]));
+				output = (Cluster[])ArrayMarshalMethods.MarshalOutArrayOfCluster(outputData, typeof(Cluster[]));
 			}
 			finally
 			{
@@ -225,13 +225,13 @@ namespace LabViewHelper
 				ErrorCluster errorIn = DataMarshal.MarshalOutputErrorClusterNew(dataSpace, 15);
 				ErrorCluster errorOut = DataMarshal.MarshalOutputErrorClusterNew(dataSpace, 15);
 				IntPtr inputData = DataMarshal.GetDataPointerForArrayOut(dataSpace, typeof(Cluster[]), 4);
-				input = (Cluster[])(object)ArrayMarshalMethods.MarshalOutArrayOfCluster(inputData, typeof(Cluster[]));
+				input = (Cluster[])ArrayMarshalMethods.MarshalOutArrayOfCluster(inputData, typeof(Cluster[]));
 				IntPtr outputData = DataMarshal.GetDataPointerForArrayOut(dataSpace, typeof(Cluster[]), 6);
-				output = (Cluster[])(object)ArrayMarshalMethods.MarshalOutArrayOfCluster(outputData, typeof(Cluster[]));
+				output = (Cluster[])ArrayMarshalMethods.MarshalOutArrayOfCluster(outputData, typeof(Cluster[]));
 				IntPtr inputTypeData = DataMarshal.GetDataPointerForArrayOut(dataSpace, typeof(type[]), 8);
-				input_type = (type[])(object)ArrayMarshalMethods.MarshalOutArrayOfEnumByte(inputTypeData, typeof(type[]));
+				input_type = (type[])ArrayMarshalMethods.MarshalOutArrayOfEnumByte(inputTypeData, typeof(type[]));
 				IntPtr outputTypeData = DataMarshal.GetDataPointerForArrayOut(dataSpace, typeof(type[]), 10);
-				output_type = (type[])(object)ArrayMarshalMethods.MarshalOutArrayOfEnumByte(outputTypeData, typeof(type[]));
+				output_type = (type[])ArrayMarshalMethods.MarshalOutArrayOfEnumByte(outputTypeData, typeof(type[]));
 				error = DataMarshal.MarshalOutputErrorClusterNew(dataSpace, 15);
 				if (errorIn.Status)
 				{
