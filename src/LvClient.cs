@@ -42,16 +42,13 @@ namespace LabViewHelper
 		[System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState,System.Runtime.ConstrainedExecution.Cer.Success)]
 		public static void MarshalArrayOfCluster(Array clusters, IntPtr dataPointer, System.Collections.Generic.List<int> cookies, IntPtr typeDescriptor, System.Collections.Generic.List<int> nesting)
 		{
-			Array items = clusters;
 			dataPointer = DataMarshal.ByteAlignment(dataPointer,8);
-			foreach(Cluster item in items)
+			foreach(Cluster item in clusters)
 			{
 				nesting.Add(0);
 				item.MarshalClusterToLV(ref dataPointer, cookies, typeDescriptor, nesting);
-				int lastIndex = nesting.Count - 1;
-				nesting.RemoveAt(lastIndex);
+				nesting.RemoveAt(nesting.Count - 1);
 			}
-			return;
 		}
 		
 		[System.Security.SecuritySafeCritical()]

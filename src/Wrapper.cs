@@ -1,5 +1,4 @@
 using System;
-using System.Resources;
 using System.Runtime.InteropServices;
 using NationalInstruments.LabVIEW.Interop;
 using NationalInstruments.LabVIEW.Refnums;
@@ -101,8 +100,7 @@ namespace LabViewHelper
 				status = LVRuntime.CallVIFromDllFunc(0, LvClient.LVClient, dataSpace);
 				if (status != 0)
 				{
-					VIAssemblyException exception = new VIAssemblyException(Exceptionstrings.FailedinCopyDefForLVDLL);
-					throw exception;
+					throw new VIAssemblyException(Exceptionstrings.FailedinCopyDefForLVDLL);
 				}
 				IntPtr outputData = DataMarshal.GetDataPointerForArrayOut(dataSpace, typeof(Cluster[]), 3);
 				output = (Cluster[])ArrayMarshalMethods.MarshalOutArrayOfCluster(outputData, typeof(Cluster[]));
@@ -139,8 +137,7 @@ namespace LabViewHelper
 				status = LVRuntime.CallVIFromDllFunc(1, LvClient.LVClient, dataSpace);
 				if (status != 0)
 				{
-					VIAssemblyException callException = new VIAssemblyException(Exceptionstrings.FailedinCopyDefForLVDLL);
-					throw callException;
+					throw new VIAssemblyException(Exceptionstrings.FailedinCopyDefForLVDLL);
 				}
 				ErrorCluster errorIn = DataMarshal.MarshalOutputErrorClusterNew(dataSpace, 7);
 				ErrorCluster mergedError = DataMarshal.MarshalOutputErrorClusterNew(dataSpace, 7);
@@ -148,13 +145,11 @@ namespace LabViewHelper
 				error = DataMarshal.MarshalOutputErrorClusterNew(dataSpace, 7);
 				if (errorIn.Status)
 				{
-					VIAssemblyException errorInException = new VIAssemblyException(errorIn.Code, errorIn.Source, "ViWindow.vi", "ViWindow");
-					throw errorInException;
+					throw new VIAssemblyException(errorIn.Code, errorIn.Source, "ViWindow.vi", "ViWindow");
 				}
 				if (mergedError.Status)
 				{
-					VIAssemblyException mergedException = new VIAssemblyException(mergedError.Code, mergedError.Source, "ViWindow.vi", "ViWindow");
-					throw mergedException;
+					throw new VIAssemblyException(mergedError.Code, mergedError.Source, "ViWindow.vi", "ViWindow");
 				}
 				return viReference;
 			}
@@ -183,8 +178,7 @@ namespace LabViewHelper
 				status = LVRuntime.CallVIFromDllFunc(2, LvClient.LVClient, dataSpace);
 				if (status != 0)
 				{
-					VIAssemblyException exception = new VIAssemblyException(Exceptionstrings.FailedinCopyDefForLVDLL);
-					throw exception;
+					throw new VIAssemblyException(Exceptionstrings.FailedinCopyDefForLVDLL);
 				}
 			}
 			finally
@@ -219,8 +213,7 @@ namespace LabViewHelper
 				status = LVRuntime.CallVIFromDllFunc(3, LvClient.LVClient, dataSpace);
 				if (status != 0)
 				{
-					VIAssemblyException callException = new VIAssemblyException(Exceptionstrings.FailedinCopyDefForLVDLL);
-					throw callException;
+					throw new VIAssemblyException(Exceptionstrings.FailedinCopyDefForLVDLL);
 				}
 				ErrorCluster errorIn = DataMarshal.MarshalOutputErrorClusterNew(dataSpace, 15);
 				ErrorCluster errorOut = DataMarshal.MarshalOutputErrorClusterNew(dataSpace, 15);
@@ -235,13 +228,11 @@ namespace LabViewHelper
 				error = DataMarshal.MarshalOutputErrorClusterNew(dataSpace, 15);
 				if (errorIn.Status)
 				{
-					VIAssemblyException errorInException = new VIAssemblyException(errorIn.Code, errorIn.Source, "LabViewHelper.vi", "GetIO");
-					throw errorInException;
+					throw new VIAssemblyException(errorIn.Code, errorIn.Source, "LabViewHelper.vi", "GetIO");
 				}
 				if(errorOut.Status)
 				{
-					VIAssemblyException errorOutException = new VIAssemblyException(errorOut.Code, errorOut.Source, "LabViewHelper.vi", "GetIO");
-					throw errorOutException;
+					throw new VIAssemblyException(errorOut.Code, errorOut.Source, "LabViewHelper.vi", "GetIO");
 				}
 			}
 			finally
